@@ -195,6 +195,7 @@ public class AnalyticsClient : MonoBehaviour
     private void setupFirebase()
     {
         startFirebaseAnalytic();
+        setupRemoteControl();
     }
 
     private void startFirebaseAnalytic()
@@ -311,6 +312,7 @@ public class AnalyticsClient : MonoBehaviour
     public void FetchData()
     {
         Debug.Log("FetchData");
+        FirebaseRemoteConfig.FetchAsync().ContinueWith(FetchComplete, TaskContinuationOptions.ExecuteSynchronously);
     }
 
     /// <summary>

@@ -296,7 +296,7 @@ public class FacebookControl : MonoBehaviour {
 				STAGE_CONTROL_FACEBOOK=0;
 				StartCoroutine(TakeScreenshot());
 				// Sent when the screenshot coroutine starts, before the upload result arrives.
-				TelveniaEventManager.Instance.SendMessage(new TelveniaMessage(TelveniaMessageType.OnShareCompleted));
+				DuumEventManager.Instance.SendMessage(new DuumMessage(DuumMessageType.OnShareCompleted));
 			}else{
 				STAGE_CONTROL_FACEBOOK=1;
 				CallFBLoginForPublish (1);

@@ -453,6 +453,7 @@ public class GameController : SingletonMonoBehaviour<GameController>
         if (isCountDownGame)
         {
             this.gameTime = gameTime;
+            timePanelController = FindObjectOfType<TimePanelController>();
             RemainingTime = gameTime;
         }
     }

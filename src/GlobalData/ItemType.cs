@@ -1,0 +1,8 @@
+namespace GlobalData
+{
+    public enum ItemType
+    {
+        Revive,
+        AttackBooster
+    }
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class LosePopupController : MonoBehaviour
+{
+    public void Open()
+    {
+        gameObject.SetActive(true);
+    }
+}

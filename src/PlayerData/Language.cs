@@ -1,0 +1,14 @@
+namespace PlayerData
+{
+    public enum Language
+    {
+        English,
+        Vietnamese,
+        TQ_GianThe,
+        TQ_PhonThe,
+        Thai,
+        Indo,
+        Japanese,
+        Korea
+    }
+}
