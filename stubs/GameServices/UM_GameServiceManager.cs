@@ -30,12 +30,14 @@ public class UM_GameServiceManager
     public void Connect()
     {
         ConnectionSate = UM_ConnectionState.CONNECTED;
+        Debug.Log("[GameServices] connected");
         OnPlayerConnected?.Invoke();
     }
 
     public void Disconnect()
     {
         ConnectionSate = UM_ConnectionState.DICONNECTED;
+        Debug.Log("[GameServices] disconnected");
         OnPlayerDisconnected?.Invoke();
     }
 
