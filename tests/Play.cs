@@ -50,9 +50,13 @@ public sealed class Play : IDisposable
         return Messages.Last(m => m.Type == type).Data;
     }
 
+    /// <summary>
+    /// The engine logs a script's exception and goes on, so a logged one fails the test here.
+    /// </summary>
     public void Dispose()
     {
         Console.SetOut(console);
         Console.SetError(errors);
+        Assert.DoesNotContain("Exception:", Output);
     }
 }

@@ -29,10 +29,13 @@ namespace UnityEngine
             Time.time += Time.deltaTime;
 
             List<MonoBehaviour> scripts = ActiveComponents<MonoBehaviour>().ToList();
-            foreach (MonoBehaviour script in scripts.Where(s => s.enabled && !s.started))
+            foreach (MonoBehaviour script in scripts)
             {
-                script.started = true;
-                Call(script, "Start");
+                if (script.enabled && !script.started && script.gameObject.activeInHierarchy)
+                {
+                    script.started = true;
+                    Call(script, "Start");
+                }
             }
             foreach (MonoBehaviour script in scripts)
             {

@@ -36,7 +36,7 @@ namespace UnityEngine
 
         public static void Destroy(Object obj)
         {
-            Engine.Destroy(obj as GameObject ?? ((Component)obj).gameObject);
+            Engine.Destroy((GameObject)obj);
         }
 
         public static T Instantiate<T>(T original) where T : Object
