@@ -9,7 +9,7 @@ namespace UnityEngine
 
         public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
 
-        internal override bool IsDestroyed { get { return destroyed || gameObject.destroyed; } }
+        internal override bool IsDestroyed { get { return gameObject.destroyed; } }
 
         public T GetComponent<T>()
         {
