@@ -41,13 +41,12 @@ public class EnemyIndicatorController : MonoBehaviour
 
             listFollowingEnemies.RemoveAll(item => item == null);
             // Walks the list backwards, newest enemies first.
-            for (int i = listTarget.Count - 1; i > -1; i--)
+            for (int i = listTarget.Count - 1; i > -1 && listFollowingEnemies.Count < limit; i--)
             {
                 if (ShouldAddThisEnemyToFollowingList(listTarget[i]))
                 {
                     ArrowRotateAroundCenter(GetAvailableArrow(), listTarget[i]);
-                    // An arrow is spawned even when the list is full; that arrow has no entry in
-                    // the list.
+                    // The loop stops once the list is full, so every arrow has its entry in the list.
                     if (listFollowingEnemies.Count < limit)
                     {
                         listFollowingEnemies.Add(listTarget[i]);

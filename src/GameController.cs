@@ -356,15 +356,18 @@ public class GameController : SingletonMonoBehaviour<GameController>
 
         if (itemRevive != null && itemRevive.Quantity > 0)
         {
-            // Listeners are added on every call without removal, so repeated opens would stack
-            // handlers.
+            // Each listener is removed before it is added, so a revive on a later level calls it once.
+            revivePopup.e_OnCloseRevivePopUp.RemoveListener(OnCancelRevive);
             revivePopup.e_OnCloseRevivePopUp.AddListener(OnCancelRevive);
+            revivePopup.e_OnUseReviveItem.RemoveListener(UseReviveItem);
             revivePopup.e_OnUseReviveItem.AddListener(UseReviveItem);
             revivePopup.Open();
         }
         else    //Show popup buy revive item
         {
+            buyRevivePopup.e_OnCloseRevivePopUp.RemoveListener(OnCancelRevive);
             buyRevivePopup.e_OnCloseRevivePopUp.AddListener(OnCancelRevive);
+            buyRevivePopup.e_OnCompleteBuyReviveItem.RemoveListener(BuyReviveIngame);
             buyRevivePopup.e_OnCompleteBuyReviveItem.AddListener(BuyReviveIngame);
             buyRevivePopup.Open();
         }
@@ -403,6 +406,7 @@ public class GameController : SingletonMonoBehaviour<GameController>
     {
         ReviveItem reviveItem = FindObjectOfType<ReviveItem>();
         reviveItem.SendMessage("ActivateItemEffect");
+        reviveItem.e_OnCompleteReviveEffect.RemoveListener(OnCompleteRevive);
         reviveItem.e_OnCompleteReviveEffect.AddListener(OnCompleteRevive);
     }
 
@@ -641,6 +645,8 @@ public class GameController : SingletonMonoBehaviour<GameController>
         isGeneratingNewWave = false;
         isGameComplete = false;
         killedEnemies = 0;
+        secondPassed = 0;
+        countEnemyFull = 0;
     }
 
     private void SetEnemiesNumber(LevelData info)

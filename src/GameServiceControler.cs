@@ -30,6 +30,12 @@ public class GameServiceControler : MonoBehaviour {
 		}
 	}
 
+	void OnDestroy()
+	{
+		UM_GameServiceManager.OnPlayerConnected -= OnPlayerConnected;
+		UM_GameServiceManager.OnPlayerDisconnected -= OnPlayerDisconnected;
+	}
+
 	public void DisconnectService()
 	{
 		if(UM_GameServiceManager.Instance.ConnectionSate == UM_ConnectionState.CONNECTED) {

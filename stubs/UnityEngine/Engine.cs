@@ -178,6 +178,10 @@ namespace UnityEngine
             {
                 Destroy(child.gameObject);
             }
+            foreach (MonoBehaviour script in obj.components.OfType<MonoBehaviour>().Where(s => s.awoken))
+            {
+                Call(script, "OnDestroy");
+            }
             obj.destroyed = true;
             objects.Remove(obj);
             StopCoroutines();

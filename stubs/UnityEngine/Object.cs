@@ -36,7 +36,14 @@ namespace UnityEngine
 
         public static void Destroy(Object obj)
         {
-            Engine.Destroy((GameObject)obj);
+            if (obj is GameObject gameObject)
+            {
+                Engine.Destroy(gameObject);
+            }
+            else
+            {
+                obj.destroyed = true;
+            }
         }
 
         public static T Instantiate<T>(T original) where T : Object
