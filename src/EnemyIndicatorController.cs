@@ -41,14 +41,14 @@ public class EnemyIndicatorController : MonoBehaviour
 
             listFollowingEnemies.RemoveAll(item => item == null);
             // Walks the list backwards, newest enemies first.
-            for (int i = listTarget.Count - 1; i > -1 && listFollowingEnemies.Count < limit; i--)
+            for (int i = listTarget.Count - 1; i > -1; i--)
             {
                 if (ShouldAddThisEnemyToFollowingList(listTarget[i]))
                 {
-                    ArrowRotateAroundCenter(GetAvailableArrow(), listTarget[i]);
-                    // The loop stops once the list is full, so every arrow has its entry in the list.
+                    // An arrow is spawned only while the list has room, so every arrow has its entry.
                     if (listFollowingEnemies.Count < limit)
                     {
+                        ArrowRotateAroundCenter(GetAvailableArrow(), listTarget[i]);
                         listFollowingEnemies.Add(listTarget[i]);
                     }
                 }
