@@ -76,9 +76,9 @@ public class AnalyticsClient : MonoBehaviour
         setAnalyticValue("TestString","paramString","test1");
 
         analyticsSetCurrentScreen("testScreen","classtest");
-        analytucsSetUserProperty("propertyTest1","test1");
-        analytucsSetUserProperty("propertyTest2","test2");
-        analytucsSetUserProperty("propertyTest2","test3");
+        analyticsSetUserProperty("propertyTest1","test1");
+        analyticsSetUserProperty("propertyTest2","test2");
+        analyticsSetUserProperty("propertyTest2","test3");
     }
 
     // Update is called once per frame
@@ -187,7 +187,7 @@ public class AnalyticsClient : MonoBehaviour
         FirebaseAnalytics.SetUserId(userId);
     }
     //set User Property
-    public void analytucsSetUserProperty(string name, string userProperty)
+    public void analyticsSetUserProperty(string name, string userProperty)
     { 
        FirebaseAnalytics.SetUserProperty(name,userProperty);
     }
@@ -195,7 +195,7 @@ public class AnalyticsClient : MonoBehaviour
     private void setupFirebase()
     {
         startFirebaseAnalytic();
-        setupRemoteControl();
+        setupRemoteConfig();
     }
 
     private void startFirebaseAnalytic()
@@ -282,7 +282,7 @@ public class AnalyticsClient : MonoBehaviour
     );
     }
 
-    private void setupRemoteControl()
+    private void setupRemoteConfig()
     {
         // Same dependency check as startFirebaseAnalytic, with its own status field. It leads to
         // firstSetupFirebase.
@@ -356,8 +356,6 @@ public class AnalyticsClient : MonoBehaviour
                 DebugLog("Latest Fetch call still pending.");
                 break;
         }
-
-        int wraveID = LevelDataHandler.GetMapIdByChapterAndLevel(0, 0);
     }
 
 	/// <summary>

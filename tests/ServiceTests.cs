@@ -20,7 +20,7 @@ public class ServiceTests
         AnalyticsClient.Instance.setAnalyticValue("TestInt", "paramInt1", 222);
         AnalyticsClient.Instance.analyticsSetCurrentScreen("menu", "MenuScreen");
         AnalyticsClient.Instance.analyticsSetUserId("player_7");
-        AnalyticsClient.Instance.analytucsSetUserProperty("tier", "gold");
+        AnalyticsClient.Instance.analyticsSetUserProperty("tier", "gold");
         Assert.Contains("[Analytics] event TestInt paramInt1=222", play.Output);
         Assert.Contains("[Analytics] screen menu MenuScreen", play.Output);
         Assert.Contains("[Analytics] user id player_7", play.Output);
