@@ -26,7 +26,7 @@ public class ArrowIndicatorController : MonoBehaviour
     /// Assigns the enemy this arrow points at; Update recycles the arrow once the enemy is seen or
     /// dies.
     /// </summary>
-    public void FolowTarget(BaseEnemy enemy)
+    public void FollowTarget(BaseEnemy enemy)
     {
         this.enemy = enemy;
     }

@@ -48,7 +48,7 @@ public class EnemyIndicatorController : MonoBehaviour
                     // An arrow is spawned only while the list has room, so every arrow has its entry.
                     if (listFollowingEnemies.Count < limit)
                     {
-                        ArrowRotateAroundCenter(GetAvailableArrow(), listTarget[i]);
+                        SetArrowTarget(GetAvailableArrow(), listTarget[i]);
                         listFollowingEnemies.Add(listTarget[i]);
                     }
                 }
@@ -106,9 +106,9 @@ public class EnemyIndicatorController : MonoBehaviour
         return false;
     }
 
-    private void ArrowRotateAroundCenter(ArrowIndicatorController arrow, BaseEnemy enemy)
+    private void SetArrowTarget(ArrowIndicatorController arrow, BaseEnemy enemy)
     {
-        arrow.FolowTarget(enemy);
+        arrow.FollowTarget(enemy);
     }
 
     private ArrowIndicatorController GetAvailableArrow()
