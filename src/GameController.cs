@@ -153,11 +153,11 @@ public class GameController : SingletonMonoBehaviour<GameController>
         hasSecondChance = true;
 
         //Count number enemy full
-        foreach (WaveInfo a in currentLevelData.ListInfoWave)
+        foreach (WaveInfo waveInfo in currentLevelData.ListInfoWave)
         {
-            foreach (int b in a.numbers)
+            foreach (int number in waveInfo.numbers)
             {
-                countEnemyFull = countEnemyFull + b;
+                countEnemyFull = countEnemyFull + number;
             }
         }
 
@@ -378,7 +378,7 @@ public class GameController : SingletonMonoBehaviour<GameController>
         InAppPurchaseMain.Instance.BuyItemInApp("buy_revive_ingame");
     }
 
-    public void SusscRevive()
+    public void SuccessRevive()
     {
         UseReviveItem();
         buyRevivePopup.gameObject.SetActive(false);

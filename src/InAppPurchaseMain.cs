@@ -18,7 +18,7 @@ public class InAppPurchaseMain : SingletonMonoBehaviour<InAppPurchaseMain>
         if (paid && productId == "buy_revive_ingame")
         {
             PlayerDataHandler.Instance.Data.ItemInventory.GetItemByType(ItemType.Revive).Quantity++;
-            GameController.Instance.SusscRevive();
+            GameController.Instance.SuccessRevive();
         }
     }
 }
