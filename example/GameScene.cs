@@ -166,7 +166,7 @@ public class GameScene
                 GameServiceControler.Instance.ReportAchievement();
                 break;
             case "increment":
-                GameServiceControler.Instance.OncrementedAchievement(float.Parse(words[1], CultureInfo.InvariantCulture));
+                GameServiceControler.Instance.IncrementAchievement(float.Parse(words[1], CultureInfo.InvariantCulture));
                 break;
             case "reset":
                 GameServiceControler.Instance.ResetAchievement();

@@ -55,7 +55,7 @@ public class GameServiceControler : MonoBehaviour {
 	{
 		UM_GameServiceManager.Instance.ShowAchievementsUI();
 	}
-	public void OncrementedAchievement(float progress)
+	public void IncrementAchievement(float progress)
 	{
 		// progress is passed unchanged to IncrementAchievement for the second achievement id.
 		UM_GameServiceManager.Instance.IncrementAchievement(TEST_ACHIEVEMENT_2_ID, progress);
