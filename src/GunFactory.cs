@@ -41,13 +41,13 @@ public class GunFactory : SingletonMonoBehaviour<GunFactory>
     /// </summary>
     public GameObject Spawn(int id, Transform parent)
     {
-        GameObject obj = ChoosePrefab(id);
+        GameObject prefab = ChoosePrefab(id);
 
-        GameObject gun = Instantiate(obj);
+        GameObject gun = Instantiate(prefab);
         gun.transform.SetParent(parent);
         // The prefab's world pose is reused as the local pose under the parent.
-        gun.transform.localPosition = obj.transform.position;
-        gun.transform.localRotation = obj.transform.rotation;
+        gun.transform.localPosition = prefab.transform.position;
+        gun.transform.localRotation = prefab.transform.rotation;
 
         GunHelper.LoadGunModel(id, gun.transform, false);
         gun.SetActive(true);
