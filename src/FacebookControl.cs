@@ -359,7 +359,7 @@ public class FacebookControl : MonoBehaviour {
 						string strValue = (string) obj;
 						// "to" holds the recipient ids, separated by commas.
 						string[] selectorIds = strValue.Split(signs);
-						count=getIndexSelectorIdRequest();
+						count=getCountSelectorIdRequest();
 						if(selectorIds.Length >0){
 							status=true;
 							count+=selectorIds.Length;
@@ -407,7 +407,7 @@ public class FacebookControl : MonoBehaviour {
 		PlayerPrefs.Save ();
 	}
 
-	private int getIndexSelectorIdRequest()
+	private int getCountSelectorIdRequest()
 	{
 		int count = 0;
 		string str = PlayerPrefs.GetString (keySelectorId);
@@ -415,9 +415,7 @@ public class FacebookControl : MonoBehaviour {
 		if (!str.Equals (string.Empty)) {
 			char[] signs = new char[] { '@' };
 		
-			string[] tmp = str.Split (signs);
-		
-			count =  tmp.Length;
+			count = str.Split (signs).Length;
 		}
 		return count;
 	}
@@ -431,10 +429,7 @@ public class FacebookControl : MonoBehaviour {
 		if (!str.Equals (string.Empty)) {
 			char[] signs = new char[] { '@' };
 			
-			string[] tmp = str.Split (signs);
-			
-
-			return tmp;
+			return str.Split (signs);
 		}
 		return null;
 	}
